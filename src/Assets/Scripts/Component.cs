@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Component
+{
+    public int roomNumber;
+    public GameObject myPic;
+}
