@@ -1,4 +1,4 @@
-// Plays the Unity engine's part: builds the one scene with blank placeholders for art, and plays a round from standard input.
+// Plays the Unity engine's part: builds the scene and plays it from standard input.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,23 +11,26 @@ public static class Program
     public static void Main()
     {
         var controller = Load();
-        Engine.Frame(0.02f);
-        Console.WriteLine("best " + GameObject.Find("ob4").GetComponent<Text>().text);
-        controller.StartGame();
         var seen = new HashSet<GameObject>();
+        void Best()
+        {
+            Engine.Frame(0.02f);
+            Console.WriteLine("best " + GameObject.Find("ob4").GetComponent<Text>().text);
+        }
+        Best();
+        controller.StartGame();
         while (Engine.scene.Contains(controller.gameObject))
         {
             Engine.Frame(0.02f);
-            foreach (var item in Engine.scene.FindAll(g => g.GetComponent<MoveComponent>() != null && g.transform.children.Count > 0 && seen.Add(g)))
+            foreach (var item in Engine.scene.FindAll(g => g.name == "item(Clone)" && g.transform.children.Count > 0 && seen.Add(g)))
             {
                 Console.WriteLine("room " + Controller.currentRoom + ", item " + item.transform.GetChild(0).gameObject.name);
                 string line = Console.ReadLine();
-                if (line == "r" || line == "l")
-                    Swipe(item, line == "r" ? 1 : -1);
+                if (line is "r" or "l")
+                    Swipe(item, line == "r" ? 0.3f : -0.3f);
             }
         }
-        Engine.Frame(0.02f);
-        Console.WriteLine("best " + GameObject.Find("ob4").GetComponent<Text>().text);
+        Best();
     }
 
     public static Controller Load()
@@ -39,12 +42,11 @@ public static class Program
 
     public static void Swipe(GameObject item, float dx)
     {
-        foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Moved })
-        {
-            var at = item.transform.position;
-            Input.touches = new[] { new Touch { phase = phase, position = new Vector2(at.x + (int)phase * dx * 0.3f, at.y) } };
-            Engine.Frame(0.02f);
-        }
+        Vector2 at = item.transform.position;
+        Input.touches = new[] { new Touch(TouchPhase.Began, at) };
+        Engine.Frame(0.02f);
+        Input.touches[0] = new(TouchPhase.Moved, new(at.x + dx, item.transform.position.y));
+        Engine.Frame(0.02f);
         Input.touches = new Touch[0];
     }
 
@@ -52,38 +54,32 @@ public static class Program
     {
         var controller = new GameObject("Controller").AddComponent<Controller>();
         for (int i = 1; i <= 7; i++)
-        {
-            var text = new GameObject(i == 6 ? "lives" : "ob" + i);
-            text.AddComponent<Text>().text = i == 6 ? "3" : "";
-            typeof(Controller).GetField("ob" + i).SetValue(controller, text);
-        }
-        int prefabs = Engine.scene.Count;
-        var item = controller.ComponentPic = Prefab(20, "item");
+            typeof(Controller).GetField("ob" + i).SetValue(controller, new GameObject(i == 6 ? "lives" : "ob" + i).AddComponent<Text>().gameObject);
+        controller.ob6.GetComponent<Text>().text = "3";
+        Wall(-15, 0).AddComponent<LeftCollider>();
+        Wall(15, 0).AddComponent<RightCollider>();
+        Wall(0, -17).AddComponent<BottomCollider>();
+        controller.RoomPic = Prefab("room", 4);
+        var item = controller.ComponentPic = Prefab("item", 20);
         item.GetComponent<GenerateRoom>().isComponent = true;
         item.AddComponent<Rigidbody2D>();
         item.AddComponent<Collider2D>();
         item.AddComponent<MoveComponent>().mySound = item.AddComponent<AudioSource>();
-        controller.RoomPic = Prefab(4, "room");
-        Engine.scene.RemoveRange(prefabs, Engine.scene.Count - prefabs);
-        Wall<LeftCollider>(-5, 0, 1, 30);
-        Wall<RightCollider>(5, 0, 1, 30);
-        Wall<BottomCollider>(0, -7, 30, 1);
     }
 
-    static GameObject Prefab(int count, string kind)
+    static GameObject Prefab(string kind, int count)
     {
         var prefab = new GameObject(kind);
-        prefab.AddComponent<GenerateRoom>().rooms = Enumerable.Range(0, count).Select(i => new GameObject(i * 4 / count + 1 + " " + kind + " " + i)).ToArray();
+        prefab.AddComponent<GenerateRoom>().rooms = Enumerable.Range(0, count).Select(i => new GameObject(i * 4 / count + 1 + kind + i)).ToArray();
+        Engine.scene.RemoveRange(Engine.scene.Count - count - 1, count + 1);
         return prefab;
     }
 
-    static void Wall<T>(float x, float y, float width, float height) where T : MonoBehaviour, new()
+    static GameObject Wall(float x, float y)
     {
-        var wall = new GameObject(typeof(T).Name);
-        wall.transform.position = new Vector3(x, y, 0);
-        var collider = wall.AddComponent<Collider2D>();
-        collider.size = new Vector2(width, height);
-        collider.isTrigger = true;
-        wall.AddComponent<T>();
+        var wall = new GameObject("wall");
+        wall.transform.position = new(x, y, 0);
+        wall.components.Add(new Collider2D { gameObject = wall, size = new(20, 20), isTrigger = true });
+        return wall;
     }
 }
