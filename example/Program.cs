@@ -44,7 +44,7 @@ public static class Program
     {
         Vector2 at = item.transform.position;
         Input.touches = new[] { new Touch(TouchPhase.Began, at) };
-        Engine.Frame(0.02f);
+        Engine.Frame(0.001f);
         Input.touches[0] = new(TouchPhase.Moved, new(at.x + dx, item.transform.position.y));
         Engine.Frame(0.02f);
         Input.touches = new Touch[0];

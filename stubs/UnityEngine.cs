@@ -153,11 +153,10 @@ public static class Engine
     public static List<GameObject> scene = new();
     internal static List<IEnumerator> routines = new();
     static HashSet<MonoBehaviour> started = new();
-    static float delta;
 
     public static void Frame(float seconds)
     {
-        delta = seconds * Time.timeScale;
+        float delta = seconds * Time.timeScale;
         foreach (var b in All<MonoBehaviour>())
             if (scene.Contains(b.gameObject))
             {

@@ -40,7 +40,7 @@ public class Tests
         Assert.Equal(Controller.currentRoom, room.transform.GetChild(0).gameObject.name[0] - '0');
         Frames(5.1f);
         Assert.DoesNotContain(room, Engine.scene);
-        Assert.True(!controller.ob5.activeSelf && controller.ob7.activeSelf && controller.gameIsOn);
+        Assert.True(!controller.ob4.activeSelf && !controller.ob5.activeSelf && controller.ob7.activeSelf);
     }
 
     [Fact]
