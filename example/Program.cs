@@ -1,4 +1,4 @@
-// Plays the Unity engine's part: builds the scene and plays it from standard input.
+// Plays the Unity engine's part.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +11,7 @@ public static class Program
     public static void Main()
     {
         var controller = Load();
-        var seen = new HashSet<GameObject>();
+        HashSet<GameObject> seen = [];
         void Best()
         {
             Engine.Frame(0.02f);
@@ -25,7 +25,7 @@ public static class Program
             foreach (var item in Engine.scene.FindAll(g => g.name == "item(Clone)" && g.transform.children.Count > 0 && seen.Add(g)))
             {
                 Console.WriteLine("room " + Controller.currentRoom + ", item " + item.transform.GetChild(0).gameObject.name);
-                string line = Console.ReadLine();
+                var line = Console.ReadLine();
                 if (line is "r" or "l")
                     Swipe(item, line == "r" ? 0.3f : -0.3f);
             }
@@ -43,17 +43,17 @@ public static class Program
     public static void Swipe(GameObject item, float dx)
     {
         Vector2 at = item.transform.position;
-        Input.touches = new[] { new Touch(TouchPhase.Began, at) };
-        Engine.Frame(0.001f);
+        Input.touches = [new(TouchPhase.Began, at)];
+        Engine.Frame(0);
         Input.touches[0] = new(TouchPhase.Moved, new(at.x + dx, item.transform.position.y));
         Engine.Frame(0.02f);
-        Input.touches = new Touch[0];
+        Input.touches = [];
     }
 
     static void Build(string scene)
     {
         var controller = new GameObject("Controller").AddComponent<Controller>();
-        for (int i = 1; i <= 7; i++)
+        for (int i = 1; i < 8; i++)
             typeof(Controller).GetField("ob" + i).SetValue(controller, new GameObject(i == 6 ? "lives" : "ob" + i).AddComponent<Text>().gameObject);
         controller.ob6.GetComponent<Text>().text = "3";
         Wall(-15, 0).AddComponent<LeftCollider>();
@@ -70,7 +70,7 @@ public static class Program
     static GameObject Prefab(string kind, int count)
     {
         var prefab = new GameObject(kind);
-        prefab.AddComponent<GenerateRoom>().rooms = Enumerable.Range(0, count).Select(i => new GameObject(i * 4 / count + 1 + kind + i)).ToArray();
+        prefab.AddComponent<GenerateRoom>().rooms = [.. Enumerable.Range(0, count).Select(i => new GameObject(i * 4 / count + 1 + kind + i))];
         Engine.scene.RemoveRange(Engine.scene.Count - count - 1, count + 1);
         return prefab;
     }

@@ -21,7 +21,6 @@ namespace UnityEngine.SceneManagement
         {
             active = name;
             Engine.scene.Clear();
-            Engine.routines.Clear();
             loader(name);
         }
     }

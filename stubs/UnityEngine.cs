@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: what src/ calls, and a frame of its loop for the host.
+// A plain stand-in for the Unity engine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,14 +15,14 @@ public record struct Vector2(float x, float y)
 
 public record struct Vector3(float x, float y, float z);
 
-public struct Quaternion { }
+public struct Quaternion;
 
 public class Transform
 {
     public GameObject gameObject;
     public Vector3 position, forward;
     public Quaternion rotation;
-    public List<Transform> children = new();
+    public List<Transform> children = [];
     public Transform parent { set => value.children.Add(this); }
     public Transform GetChild(int index) => children[index];
 }
@@ -32,7 +32,7 @@ public class GameObject
     public string name;
     public bool activeSelf = true;
     public Transform transform = new();
-    public List<MonoBehaviour> components = new();
+    public List<MonoBehaviour> components = [];
     public GameObject(string name) { this.name = name; transform.gameObject = this; Engine.scene.Add(this); }
     public void SetActive(bool value) => activeSelf = value;
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
@@ -54,6 +54,8 @@ public class MonoBehaviour
         copy.transform.position = position;
         copy.components.AddRange(original.components.Select(c => (MonoBehaviour)c.MemberwiseClone()));
         copy.components.ForEach(c => c.gameObject = copy);
+        foreach (var child in original.transform.children)
+            Instantiate(child.gameObject, position, rotation).transform.parent = copy.transform;
         return copy;
     }
     public static void Destroy(GameObject obj)
@@ -64,13 +66,13 @@ public class MonoBehaviour
     }
     internal object Call(string method, params object[] args) =>
         GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
-    public void Invoke(string method, float seconds) => Engine.routines.Add(Later(method, seconds));
+    public void Invoke(string method, float seconds) => Engine.routines.Add(Later(method, seconds), gameObject);
     IEnumerator Later(string method, float seconds)
     {
         yield return new WaitForSeconds(seconds);
         Call(method);
     }
-    public void StartCoroutine(string method) => Engine.routines.Add((IEnumerator)Call(method));
+    public void StartCoroutine(string method) => Engine.routines.Add((IEnumerator)Call(method), gameObject);
 }
 
 public class Collider2D : MonoBehaviour
@@ -116,14 +118,14 @@ public record struct Touch(TouchPhase phase, Vector2 position);
 
 public static class Input
 {
-    public static Touch[] touches = { };
+    public static Touch[] touches = [];
     public static int touchCount => touches.Length;
     public static Touch GetTouch(int index) => touches[index];
 }
 
 public static class PlayerPrefs
 {
-    static Dictionary<string, int> values = new();
+    static Dictionary<string, int> values = [];
     public static int GetInt(string key, int defaultValue) => values.GetValueOrDefault(key, defaultValue);
     public static void SetInt(string key, int value) => values[key] = value;
 }
@@ -150,13 +152,13 @@ public class WaitForSeconds(float seconds)
 
 public static class Engine
 {
-    public static List<GameObject> scene = new();
-    internal static List<IEnumerator> routines = new();
-    static HashSet<MonoBehaviour> started = new();
+    public static List<GameObject> scene = [];
+    internal static Dictionary<IEnumerator, GameObject> routines = [];
+    static HashSet<MonoBehaviour> started = [];
 
     public static void Frame(float seconds)
     {
-        float delta = seconds * Time.timeScale;
+        var delta = seconds * Time.timeScale;
         foreach (var b in All<MonoBehaviour>())
             if (scene.Contains(b.gameObject))
             {
@@ -164,15 +166,15 @@ public static class Engine
                     b.Call("Start");
                 b.Call("Update");
             }
-        foreach (var r in routines.ToList())
-            if (!(r.Current is WaitForSeconds w && (w.seconds -= delta) > 0) && !r.MoveNext())
+        foreach (var (r, owner) in routines.ToList())
+            if (!scene.Contains(owner) || !(r.Current is WaitForSeconds w && (w.seconds -= delta) > 0) && !r.MoveNext())
                 routines.Remove(r);
         var triggers = All<Collider2D>().FindAll(c => c.isTrigger);
         foreach (var body in All<Rigidbody2D>())
         {
-            Vector2 from = body.transform.position;
+            var from = body.transform.position;
             body.velocity.y -= 9.81f * delta;
-            body.transform.position = new(from.x + body.velocity.x * delta, from.y + body.velocity.y * delta, 0);
+            body.transform.position = new(from.x + body.velocity.x * delta, from.y + body.velocity.y * delta, from.z);
             foreach (var c in triggers)
                 if (scene.Contains(body.gameObject) && !c.Holds(from) && c.Holds(body.transform.position))
                     foreach (var b in c.gameObject.components)
