@@ -45,7 +45,7 @@ public static class Program
         Vector2 at = item.transform.position;
         Input.touches = [new(TouchPhase.Began, at)];
         Engine.Frame(0);
-        Input.touches[0] = new(TouchPhase.Moved, new(at.x + dx, item.transform.position.y));
+        Input.touches[0] = new(TouchPhase.Moved, new(at.x + dx, at.y));
         Engine.Frame(0.02f);
         Input.touches = [];
     }

@@ -31,7 +31,7 @@ public class MoveComponent : MonoBehaviour
             }
             if(t.phase == TouchPhase.Moved && !isTouched)
             {
-                startpos = t.position - startpos;
+                Vector2 swipe = t.position - startpos;
                 Vector3 pos = Camera.main.ScreenToWorldPoint(new Vector3(t.position.x, t.position.y,10));
                 RaycastHit2D hit = Physics2D.Raycast(new Vector2(pos.x,pos.y),Camera.main.transform.forward);
                     
@@ -41,7 +41,7 @@ public class MoveComponent : MonoBehaviour
                     mySound.Play();
                     GameObject touchedObject = hit.transform.gameObject;
 
-                    if (startpos.x>0)
+                    if (swipe.x>0)
                     {
                         touchedObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(800f, 0));
                     }
