@@ -103,7 +103,7 @@ public class Camera
 
 public record struct RaycastHit2D(Collider2D collider)
 {
-    public Transform transform => collider.transform;
+    public Transform transform => collider?.transform;
 }
 
 public static class Physics2D

@@ -36,7 +36,7 @@ public class MoveComponent : MonoBehaviour
                 RaycastHit2D hit = Physics2D.Raycast(new Vector2(pos.x,pos.y),Camera.main.transform.forward);
                     
 
-                if (hit.collider != null)
+                if (hit.transform == transform)
                 {
                     mySound.Play();
                     GameObject touchedObject = hit.transform.gameObject;
