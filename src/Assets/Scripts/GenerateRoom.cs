@@ -7,22 +7,22 @@ public class GenerateRoom : MonoBehaviour
 
     void Start()
     {
-        int rndm;
+        int index;
         if(isComponent)
         {
-            rndm = Random.Range(0, 20);
+            index = Random.Range(0, 20);
         }
         else
         {
-            rndm = Random.Range(0, 4);
+            index = Random.Range(0, 4);
         }
 
-        GameObject roomCopy = Instantiate(rooms[rndm], transform.position, transform.rotation);
+        GameObject roomCopy = Instantiate(rooms[index], transform.position, transform.rotation);
         roomCopy.transform.parent = gameObject.transform;
 
         if(!isComponent)
         {
-            Controller.currentRoom = rndm + 1;
+            Controller.currentRoom = index + 1;
         }
 
     }
